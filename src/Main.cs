@@ -5,6 +5,28 @@ using UnityEngine.AddressableAssets;
 
 namespace ConsoleArti
 {
+    [BepInPlugin("com.ConsoleArti.ConsoleArti", "ConsoleArti", "1.0.0")]
+    [BepInDependency("com.Borbo.ArtificerExtended", BepInDependency.DependencyFlags.SoftDependency)]
+    public class Main : BaseUnityPlugin
+    {
+        internal static SkillLocator artiSkill;
+
+        private void Awake()
+        {
+            GameObject mageBody = Addressables.LoadAssetAsync<GameObject>("RoR2/Base/Mage/MageBody.prefab").WaitForCompletion();
+            mageBody.AddComponent<ETHelper>();
+
+            if (BepInEx.Bootstrap.Chainloader.PluginInfos.ContainsKey("com.Borbo.ArtificerExtended"))
+            {
+                AECom.AECompatibility();
+            }
+            else
+            {
+                EntityStateMachine.FindByCustomName(mageBody, "Body").mainStateType = new EntityStates.SerializableEntityStateType(typeof(MageToggleCharcterMain));
+            }
+        }
+    }
+
     public static class AECom
     {
         public static void AECompatibility()
